@@ -30,11 +30,10 @@ namespace NordeMex
       string comPort = args[0];
       string contactNo = args[1];
       string sendingMsg="";
-      // Every argument from index 2 on becomes one word of the text, each followed by a space; "hi
-      // there" gives "hi there " with a trailing space.
+      // Every argument from index 2 on becomes one word of the text, joined by single spaces.
       for (int i = 2; i < args.Length; i++)
       {
-          sendingMsg += args[i]+" ";
+          sendingMsg += (i > 2 ? " " : "") + args[i];
       }
            
             GsmCommMain comm;

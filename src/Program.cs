@@ -17,7 +17,7 @@ namespace NordeMex
                 Process[] processes = Process.GetProcessesByName(proc.ProcessName);
 
                 foreach (Process process in processes)
-                      if (proc.Id != proc.Id)
+                      if (process.Id != proc.Id)
                           process.Close();
             }
             catch { }
@@ -61,6 +61,7 @@ namespace NordeMex
                 catch (System.Exception ex)
                 {
                      Console.Write("Com port connection failed -" + ex.Message);
+                     Environment.ExitCode = 1;
                 }
             }
             while (retry);
@@ -68,8 +69,8 @@ namespace NordeMex
             proc.Close();
             proc.Dispose();
 
-            // The exit code is 0 whether the send succeeded or failed.
-            Environment.Exit(0);
+            // The exit code is 1 when the send failed.
+            Environment.Exit(Environment.ExitCode);
         }
     }
 }
